@@ -1,9 +1,9 @@
 using UnityEngine;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 /// <summary>
-/// The JSON shape written to the save file. JsonUtility stores only public fields of a Serializable
-/// class.
+/// The shape written to the save file with BinaryFormatter, which needs a Serializable class.
 /// </summary>
 [System.Serializable]
 class Tutorial_Manager{
@@ -43,18 +43,79 @@ class Tutorial_Manager{
 
 public class SaveLoad_Scr : MonoBehaviour {
 
+	// What the trade screen reads and sets; filled from the save file in Awake.
+	public int plyCoins;
+	public int plyHealth;
+	public float plyHunger;
+	public int Handgun_Ammo;
+	public int Shotgun_Ammo;
+	public int Magnum_Ammo;
+	public int Katana_Ammo;
+	public int Machete_Ammo;
+	public int FireAxe_Ammo;
+	public int videoCounter;
+
+	// Awake runs before every Start, so TradeScene_Scr finds the saved values in place.
+	void Awake () {
+		if (File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
+			Tutorial_Manager tutMan = ReadSaveFile ();
+			plyCoins = tutMan.ply_Gold;
+			plyHealth = tutMan.ply_Health;
+			Handgun_Ammo = tutMan.ply_Handgun_Ammos;
+			Shotgun_Ammo = tutMan.ply_Shotgun_Ammos;
+			Magnum_Ammo = tutMan.ply_Magnum_Ammos;
+			Katana_Ammo = tutMan.ply_Katana_Ammos;
+			Machete_Ammo = tutMan.ply_Machete_Ammos;
+			FireAxe_Ammo = tutMan.ply_Axe_Ammos;
+		}
+	}
+
 	void Start () {
 	}
 
+	Tutorial_Manager ReadSaveFile ()
+	{
+		BinaryFormatter bf = new BinaryFormatter ();
+		FileStream file = File.Open (Application.persistentDataPath + "/Garbage.prt", FileMode.Open);
+		Tutorial_Manager tutMan = (Tutorial_Manager)bf.Deserialize (file);
+		file.Close ();
+		return tutMan;
+	}
+
+	void WriteSaveFile (Tutorial_Manager tutMan)
+	{
+		BinaryFormatter bf = new BinaryFormatter ();
+		FileStream file = File.Create (Application.persistentDataPath + "/Garbage.prt");
+		bf.Serialize (file, tutMan);
+		file.Close ();
+	}
+
 	/// <summary>
-	/// Writes only reward flag, location, three ammo counts and health. Other fields stay at their
-	/// defaults in the file.
+	/// In a level, writes only reward flag, location, three ammo counts and health. Other fields stay
+	/// at their defaults in the file.
 	/// </summary>
 	public void Save()
 	{
 		Tutorial_Manager tutMan = new Tutorial_Manager ();
 		
 		GameObject Level = GameObject.Find ("LevelManager");
+		
+		// The trade screen has no LevelManager: the traded values go into the file, the rest is kept.
+		if (Level == null) {
+			if (File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
+				tutMan = ReadSaveFile ();
+			}
+			tutMan.ply_Gold = plyCoins;
+			tutMan.ply_Health = plyHealth;
+			tutMan.ply_Handgun_Ammos = Handgun_Ammo;
+			tutMan.ply_Shotgun_Ammos = Shotgun_Ammo;
+			tutMan.ply_Magnum_Ammos = Magnum_Ammo;
+			tutMan.ply_Katana_Ammos = Katana_Ammo;
+			tutMan.ply_Machete_Ammos = Machete_Ammo;
+			tutMan.ply_Axe_Ammos = FireAxe_Ammo;
+			WriteSaveFile (tutMan);
+			return;
+		}
 		
 		Manager_Scr ms = Level.GetComponent<Manager_Scr>();
 		PlayerManager pm = Level.GetComponent<PlayerManager>();
@@ -76,7 +137,7 @@ public class SaveLoad_Scr : MonoBehaviour {
 
 		// Overwrites the whole file each save. Application.persistentDataPath is the platform's
 		// writable app folder.
-		File.WriteAllText (Application.persistentDataPath + "/Garbage.prt", JsonUtility.ToJson (tutMan));
+		WriteSaveFile (tutMan);
 	}
 
 	public void Load()
@@ -84,9 +145,7 @@ public class SaveLoad_Scr : MonoBehaviour {
 		// With no save file, nothing changes.
 		if (File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
 
-			string json = File.ReadAllText(Application.persistentDataPath + "/Garbage.prt");
-			
-			Tutorial_Manager tutMan = JsonUtility.FromJson<Tutorial_Manager>(json);
+			Tutorial_Manager tutMan = ReadSaveFile ();
 			
 			
 			GameObject Player = GameObject.Find ("Player");

@@ -61,6 +61,23 @@ public class UnityAds_Scr : MonoBehaviour
                     break;
             }
         }
+        else if (sceneName == "Trade_Scene")
+        {
+            // The trade screen keeps this script beside its own
+            TradeScene_Scr tradeScene_Scr = GetComponent<TradeScene_Scr>();
+            switch (result)
+            {
+                case ShowResult.Finished:
+                    tradeScene_Scr.Video_Shown();
+                    break;
+                case ShowResult.Skipped:
+                    tradeScene_Scr.Video_Failed();
+                    break;
+                case ShowResult.Failed:
+                    tradeScene_Scr.Video_Failed();
+                    break;
+            }
+        }
     }
 
     public void PlayAmount_Organize()
