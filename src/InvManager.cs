@@ -77,7 +77,7 @@ public class InvManager : MonoBehaviour
 		// camera buttons case is handled then.
 		if (Time.timeScale == 1)
 		{
-			if (!inv_Menu.activeSelf)
+			if (inv_Menu.activeSelf)
 			{	
 				audioEffects_Scr.PlayEffect ("PickUp"); 
 				GetComponent<Manager_Scr>().GUI_Display_State ("Hide");

@@ -40,15 +40,16 @@ public class Tutorial_Scr : MonoBehaviour
 			if (GameObject.Find("Map_1") != null)
 			{
 				weaponsSet = GameObject.Find("Map1_Weapons");
-				// Handgun is unparented before the set is deactivated and destroyed, so it
-				// survives the Destroy and stays in the scene as the one weapon kept.
+				// Handgun is unparented before the other weapons are destroyed, so it survives
+				// the Destroy and stays in the scene as the one weapon kept.
 				weaponsSet.transform.Find("Handgun").transform.parent = null;
 				weaponsSet.SetActive(false);
 				scavengeTutorial_Item = GameObject.Find("ScavengeTutorial_Item");
 				scavengeTutorial_Item.SetActive(false);
-				// Destroying the set also destroys the other practice weapons still parented to
-				// it.
-				Destroy(GameObject.Find("Map1_Weapons"));
+				// The other practice weapons are destroyed themselves: the inactive set is not
+				// found by name, and CloseTutorialPressed below unparents them before a Destroy
+				// takes effect.
+				foreach (Transform weapon in weaponsSet.transform) Destroy(weapon.gameObject);
 			}
 			Destroy(GameObject.Find("TutorialArrowManager"));
 			// Runs while scavengeTutorial_Item and weaponsSet were already deactivated above; off
