@@ -17,7 +17,7 @@ public class UnityAds_Scr : MonoBehaviour
         sceneName = string.Empty;
         // Integer Random.Range excludes the maximum, so this gives 3, 4 or 5.
         playAmntShowVideo = UnityEngine.Random.Range(3, 6);
-        playAmnt = 1;
+        playAmnt = 0;
 
         // delete 'Doctor' PlayerPrefs
         if (PlayerPrefs.HasKey("Doctor"))
@@ -82,14 +82,14 @@ public class UnityAds_Scr : MonoBehaviour
 
     public void PlayAmount_Organize()
     {
-        // With interval 3 the count runs 1, 2, 3, then restarts at 1 with a new interval.
+        // Each visit counts one: with interval 3 the count runs 1, 2, 3 (the ad's visit), then restarts at 0 with a new interval.
         if (playAmnt < playAmntShowVideo)
         {
             playAmnt = playAmnt + 1;
         }
         else if (playAmnt == playAmntShowVideo)
         {
-            playAmnt = 1;
+            playAmnt = 0;
             playAmntShowVideo = UnityEngine.Random.Range(3, 6);
         }
     }
