@@ -82,7 +82,8 @@ public class UnityAds_Scr : MonoBehaviour
 
     public void PlayAmount_Organize()
     {
-        // Each visit counts one: with interval 3 the count runs 1, 2, 3 (the ad's visit), then restarts at 0 with a new interval.
+        // Each visit counts one: with interval 3 the count runs 1, 2, 3 (the ad's visit), then
+        // restarts at 0 with a new interval.
         if (playAmnt < playAmntShowVideo)
         {
             playAmnt = playAmnt + 1;
