@@ -20,7 +20,7 @@ public class CrossArrow_Scr : MonoBehaviour {
 	void Update () {
 		// Skips movement while the game is paused, when the time scale is 0.
 		if (Time.timeScale != 0) {
-			transform.Translate(-transform.forward * spd * Time.deltaTime/t_scale);
+			transform.Translate(-Vector3.forward * spd * Time.deltaTime/t_scale);
 		}
 
 	}

@@ -73,7 +73,7 @@ public class PlayerCollision_Scr : MonoBehaviour {
 			
 			audioEffects_Scr.PlayEffect("AmmoPickUp");
 			
-			playerInfo.Ready_Message("Ammos Found!", 0);
+			playerInfo.Ready_Message("Ammos Refilled", 0);
 			
 		}
 		
