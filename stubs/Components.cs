@@ -25,10 +25,9 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
 
-        /// <summary>A force applied over one physics step of 0.02 s.</summary>
-        public void AddForce(Vector3 force) { velocity += force * (0.02f / mass); }
+        /// <summary>A force applied over one physics step of 0.02 s to a body of mass 1.</summary>
+        public void AddForce(Vector3 force) { velocity += force * 0.02f; }
     }
 
     public class Texture : Object { }
@@ -61,8 +60,6 @@ namespace UnityEngine
         Vector3[] positions = new Vector3[2];
 
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-
-        public Vector3 GetPosition(int index) { return positions[index]; }
 
         internal override Component CloneFor(GameObject owner)
         {
