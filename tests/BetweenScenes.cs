@@ -11,15 +11,6 @@ public abstract class BetweenTest : HostTest
 
     protected BetweenTest() { SceneManager.sceneLoaded = (s, m) => Build(s.name); }
 
-    /// <summary>Loads a scene as a script does (end of frame) and runs its Start.</summary>
-    protected static void Go(string scene)
-    {
-        SceneManager.LoadScene(scene);
-        Frames(2);
-    }
-
-    protected static Vector3 Pos(string name) { return GameObject.Find(name).transform.position; }
-
     protected static string Stock(string item) { return TextOf(StockName(item)); }
 
     static string StockName(string item) { return (item == "Healthpack" ? "HP" : item) + "_Amount_Txt"; }

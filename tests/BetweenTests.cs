@@ -19,10 +19,10 @@ public class BetweenTests : BetweenTest
     [Fact]
     public void L1_loading_shows_the_saved_level_and_loads_its_map_after_4_seconds()
     {
-        Go("Loading_Scene");
+        Open("Loading_Scene");
         Assert.Equal(("AWAKENING", "Level 1/72"), (TextOf("LevelTitle_Txt"), TextOf("Level_Txt")));
         WriteSave(Saved(72, 0));
-        Go("Loading_Scene");
+        Open("Loading_Scene");
         Assert.Equal(("SANCTUARY", "Level 72/72"), (TextOf("LevelTitle_Txt"), TextOf("Level_Txt")));
         Frames(1, 3.9f);
         Assert.Equal("Loading_Scene", ActiveScene);
@@ -33,7 +33,7 @@ public class BetweenTests : BetweenTest
     [Fact]
     public void V1_video_scene_gives_the_health_bonus_by_take_or_by_a_finished_ad()
     {
-        Go("Video_Scene");
+        Open("Video_Scene");
         Assert.Equal("TAKE", TextOf("Take_Txt"));
         Get<VideoScene_Scr>("VideoScene_Manager").Video_Health_Pressed();
         Assert.True(PlayerPrefs.HasKey("Doctor"));
@@ -42,7 +42,7 @@ public class BetweenTests : BetweenTest
         Assert.True(Get<AudioSource>("MainMenu_Audio").isPlaying);
 
         PlayerPrefs.DeleteKey("Doctor");
-        for (int i = 0; i < 5 && TextOf("Take_Txt") != "WATCH VIDEO"; i++) Go("Video_Scene");
+        for (int i = 0; i < 5 && TextOf("Take_Txt") != "WATCH VIDEO"; i++) Open("Video_Scene");
         Assert.Equal("WATCH VIDEO", TextOf("Take_Txt"));
         Advertisement.result = ShowResult.Skipped;
         Get<VideoScene_Scr>("VideoScene_Manager").Video_Health_Pressed();
@@ -67,7 +67,7 @@ public class BetweenTests : BetweenTest
             int visits = 0, interval = 0;
             do
             {
-                Go("Video_Scene");
+                Open("Video_Scene");
                 if (visits++ == 0) interval = Get<UnityAds_Scr>("UnityAds_Manager").playAmntShowVideo;
             } while (TextOf("Take_Txt") == "TAKE" && visits < 6);
             Assert.InRange(interval, 3, 5);
@@ -76,7 +76,7 @@ public class BetweenTests : BetweenTest
             {
                 Advertisement.result = ShowResult.Failed;
                 Get<VideoScene_Scr>("VideoScene_Manager").Video_Health_Pressed();
-                Go("Video_Scene");
+                Open("Video_Scene");
                 Assert.Equal("WATCH VIDEO", TextOf("Take_Txt"));
                 Advertisement.result = ShowResult.Finished;
             }
@@ -90,7 +90,7 @@ public class BetweenTests : BetweenTest
         Tutorial_Manager save = Saved(21, 50);
         save.DropGoldAmount = 30;
         WriteSave(save);
-        Go("TransitionScene");
+        Open("TransitionScene");
         Assert.Equal(("600", "30", "630"), (TextOf("Stage0_RewardAmount"), TextOf("Stage0_TotalGoldFound_Txt"), TextOf("Stage0_TotalGold")));
         save = ReadSave();
         Assert.Equal((680, 0, 21, true), (save.ply_Gold, save.DropGoldAmount, save.loc, save.ply_has_Crossbow));
@@ -107,7 +107,7 @@ public class BetweenTests : BetweenTest
         for (int level = 1; level <= 72; level++)
         {
             WriteSave(Saved(level, 0));
-            Go("TransitionScene");
+            Open("TransitionScene");
             int band = level < 2 ? 0 : level < 4 ? 300 : level < 6 ? 400 : level < 21 ? 500 : level < 31 ? 600 : level < 51 ? 700 : level < 61 ? 900 : 1000;
             Assert.Equal(band.ToString(), TextOf("Stage0_RewardAmount"));
             Assert.Equal(band, ReadSave().ply_Gold);
@@ -120,7 +120,7 @@ public class BetweenTests : BetweenTest
         Tutorial_Manager save = Saved(5, 30);
         save.ply_Handgun_Ammos = 2;
         WriteSave(save);
-        Go("PrepareYourself_Scene");
+        Open("PrepareYourself_Scene");
         Assert.Equal(("GOLD\n30", "2", "G 5"), (TextOf("PlayerGold_Txt"), TextOf("HG_Ammo_Txt"), TextOf("MG_Gold_Cost_Txt")));
         Assert.Equal((Color.white, Color.red), (Get<Image>("HandgunAmmo_Btn").color, Get<Image>("MagnumAmmo_Btn").color));
 
@@ -149,7 +149,7 @@ public class BetweenTests : BetweenTest
         Tutorial_Manager save = Saved(9, 37);
         save.ply_has_Knife = save.ply_has_Machete = true;
         WriteSave(save);
-        Go("PrepareYourself_Scene");
+        Open("PrepareYourself_Scene");
         Prepare_Scr prepare = Get<Prepare_Scr>("Prepare_Manager");
         int gold = 37;
         foreach (var (item, key) in new[] { ("Handgun Ammo", "HG"), ("Crossbow Bolt", "CB"), ("Knife Sharpness", "Knife"), ("Machete Sharpness", "Machete"), ("Player Health", "FirstAid") })
@@ -171,7 +171,7 @@ public class BetweenTests : BetweenTest
     public void I1_store_refuses_by_default_and_an_approved_purchase_writes_both_saves()
     {
         WriteSave(Saved(3, 40));
-        Go("IAP_Scene");
+        Open("IAP_Scene");
         IAPScene_Scr iap = Get<IAPScene_Scr>("IAPScene_Manager");
         Vector3 centre = Pos("ScreenCenterPos"), hide = Pos("HidePosition");
         Assert.False(Get<Image>("IAP_Magnum_BoughtIcon").enabled);
@@ -217,7 +217,7 @@ public class BetweenTests : BetweenTest
         WriteSave(save);
         PlayerPrefs.SetString("NowScene", "Map6");
         EngineHost.RegisterResource("1_Gui/LoadingScreen", new GameObject("LoadingScreen"));
-        Go("Trade_Scene");
+        Open("Trade_Scene");
         foreach (string item in Items) Assert.InRange(int.Parse(Stock(item)), 1, 100);
         Assert.Equal(("100", "3", "2", "5"), (TextOf("Gold_Amt_Txt"), TextOf("HGAmmo_Player_Amt_Txt"), TextOf("Healthpack_Player_Amt_Txt"), TextOf("HGAmmo_Cost_Txt")));
         Assert.Null(GameObject.Find("WatchVideo_Btn"));
@@ -252,7 +252,7 @@ public class BetweenTests : BetweenTest
     public void Trade_stock_limits_what_is_bought_and_given_back()
     {
         WriteSave(Saved(6, 1000));
-        Go("Trade_Scene");
+        Open("Trade_Scene");
         string stock = Stock("HGAmmo");
         int n = int.Parse(stock);
         for (int i = 0; i <= n; i++) Trade("HGAmmo", "Dec_Btn");

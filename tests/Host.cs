@@ -45,6 +45,17 @@ public abstract class HostTest : IDisposable
         for (int i = 0; i < count; i++) EngineHost.Frame(seconds);
     }
 
+    /// <summary>Loads a scene as a script does (at the end of the frame) and runs its Start frame.</summary>
+    protected static void Open(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Frames(2);
+    }
+
+    protected static Vector3 Pos(string name) { return GameObject.Find(name).transform.position; }
+
+    protected static AudioSource[] Sources(string name) { return GameObject.Find(name).GetComponents<AudioSource>(); }
+
     protected static string ActiveScene { get { return SceneManager.GetActiveScene().name; } }
 
     protected static void Select(GameObject button) { EventSystem.current.SetSelectedGameObject(button); }

@@ -40,7 +40,7 @@ public class LevelPlayTests : HostTest
         to.SendMessage(message, other.GetComponent<Collider>());
     }
 
-    static bool Playing(string name, int source) { return GameObject.Find(name).GetComponents<AudioSource>()[source].isPlaying; }
+    static bool Playing(string name, int source) { return Sources(name)[source].isPlaying; }
 
     static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 1e-3f, expected + " != " + actual); }
 

@@ -18,7 +18,7 @@ public static class LevelScene
         return go;
     }
 
-    static GameObject At(GameObject go, float x, float y, float z)
+    public static GameObject At(GameObject go, float x, float y, float z = 0)
     {
         go.transform.position = new Vector3(x, y, z);
         return go;

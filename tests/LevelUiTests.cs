@@ -11,15 +11,7 @@ public class LevelUiTests : HostTest
 {
     static readonly string[] weapons = { "Handgun", "Magnum", "Shotgun", "Crossbow", "Knife", "Machete", "Axe", "Katana" };
 
-    static GameObject At(GameObject go, float x, float y, float z = 0)
-    {
-        go.transform.position = new Vector3(x, y, z);
-        return go;
-    }
-
-    static Vector3 Pos(string name) { return GameObject.Find(name).transform.position; }
-
-    static AudioSource Effect(int index) { return GameObject.Find("Audio_Effects").GetComponents<AudioSource>()[index]; }
+    static AudioSource Effect(int index) { return Sources("Audio_Effects")[index]; }
 
     /// <summary>Map_1's tutorial: its panel, arrow and targets, the practice weapons and the tutorial loot.</summary>
     static void Tutorial()
@@ -33,7 +25,7 @@ public class LevelUiTests : HostTest
         Transform arrows = Obj("TutorialArrowManager", canvas).transform;
         Obj("TutorialArrow", arrows);
         int x = 0;
-        foreach (string p in new[] { "ArrowHidePos", "ArrowCamPos", "ArrowMoveJoyPos", "ArrowFireJoyPos" }) At(Obj(p, arrows), x += 100, 50);
+        foreach (string p in new[] { "ArrowHidePos", "ArrowCamPos", "ArrowMoveJoyPos", "ArrowFireJoyPos" }) LevelScene.At(Obj(p, arrows), x += 100, 50);
         Transform map1 = Obj("Map_1").transform;
         Transform set = Obj("Map1_Weapons", map1).transform;
         foreach (string w in weapons) Obj(w, set);
@@ -167,8 +159,7 @@ public class LevelUiTests : HostTest
     public void Tutorial_is_skipped_on_a_second_run_keeping_only_the_handgun()
     {
         SceneManager.sceneLoaded = (s, m) => { LevelScene.Build(); Tutorial(); };
-        SceneManager.LoadScene("Map1");
-        Frames(2);
+        Open("Map1");
         Assert.NotNull(GameObject.Find("TutorialManager"));
         SceneManager.LoadScene("Map1");
         Frames();
@@ -216,7 +207,7 @@ public class LevelUiTests : HostTest
     [Fact]
     public void P14_scenery_shows_by_distance_and_jump_collisions_only_in_listed_scenes()
     {
-        GameObject Scenery(string tag, float x) { var go = At(Obj(tag), x, 1.75f); go.tag = tag; return go; }
+        GameObject Scenery(string tag, float x) { var go = LevelScene.At(Obj(tag), x, 1.75f); go.tag = tag; return go; }
         GameObject[] near = null, far = null;
         SceneManager.sceneLoaded = (s, m) =>
         {
@@ -225,12 +216,10 @@ public class LevelUiTests : HostTest
             near = new[] { Scenery("Dist_Sml", 40), Scenery("Dist_Med", 100), Scenery("JumpHighCollision", 30), Scenery("JumpHighCollision", 0) };
             far = new[] { Scenery("Dist_Sml", -41), Scenery("Dist_Med", -101), Scenery("JumpHighCollision", -31) };
         };
-        SceneManager.LoadScene("Town");
-        Frames(2);
+        Open("Town");
         Assert.All(near, go => Assert.True(go.activeSelf));
         Assert.All(far, go => Assert.False(go.activeSelf));
-        SceneManager.LoadScene("Map1");
-        Frames(2);
+        Open("Map1");
         Assert.False(near[2].activeSelf);
         Assert.True(near[3].activeSelf);
     }

@@ -13,13 +13,6 @@ public abstract class MenuScenes : HostTest
 
     protected MenuScenes() { SceneManager.sceneLoaded = (scene, mode) => Build(scene.name); }
 
-    /// <summary>Loads a scene as the engine would and runs its Start frame.</summary>
-    protected static void Open(string scene)
-    {
-        SceneManager.LoadScene(scene);
-        Frames(2);
-    }
-
     static void Build(string scene)
     {
         if (GameObject.Find("Music_Audio") == null) AudioObj("Music_Audio", typeof(Music_Audio_Scr), 2);
@@ -73,10 +66,6 @@ public abstract class MenuScenes : HostTest
     }
 
     protected static GameObject Hidden(string name) { return GameObject.Find("Canvas").transform.Find(name).gameObject; }
-
-    protected static Vector3 Pos(string name) { return GameObject.Find(name).transform.position; }
-
-    protected static AudioSource[] Sources(string name) { return GameObject.Find(name).GetComponents<AudioSource>(); }
 
     protected static void Shown(bool on, params GameObject[] objs)
     {
