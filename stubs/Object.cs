@@ -135,11 +135,7 @@ namespace UnityEngine
         /// <summary>Calls the named method on every script of this object, as the engine's messages do.</summary>
         public void SendMessage(string methodName, object value)
         {
-            foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
-            {
-                MethodInfo m = EngineHost.FindMethod(mb.GetType(), methodName);
-                if (m != null) m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value });
-            }
+            foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>()) EngineHost.Call(mb, methodName, value);
         }
 
         public static GameObject Find(string name)
