@@ -60,7 +60,7 @@ public class Transition_Scr : MonoBehaviour
         PlayerGold = 0;
         DropGold = 0;
         PlayerHealth = 0;
-        nowLevel = 0;
+        nowLevel = 1;
         nowHoldWeap = string.Empty;
         RewardTaken = false;
 

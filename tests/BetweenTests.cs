@@ -87,6 +87,8 @@ public class BetweenTests : BetweenTest
     [Fact]
     public void T1_transition_adds_the_level_reward_and_found_gold_to_the_save()
     {
+        Open("TransitionScene");
+        Assert.Equal(1, ReadSave().loc);
         Tutorial_Manager save = Saved(21, 50);
         save.DropGoldAmount = 30;
         WriteSave(save);
