@@ -78,6 +78,10 @@ public class Options_Scr : MonoBehaviour
    {
       string whereTo = string.Empty;
 
+      // No choice saved means music on, as Music_Audio_Scr takes it
+      if(!PlayerPrefs.HasKey("Music"))
+      {PlayerPrefs.SetString("Music", "On");}
+
       // "Music" stores the text "On" or "Off", unlike "Weather", which is stored only as key
       // presence.
       if(PlayerPrefs.HasKey("Music"))

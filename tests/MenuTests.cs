@@ -215,6 +215,8 @@ public class MenuTests : MenuScenes
     [Fact]
     public void O2_Music_on_and_off_save_move_the_marker_and_play_or_stop()
     {
+        Open("OptionsScene"); // no choice saved: music on
+        Assert.Equal(Pos("Music_On_Btn"), Pos("Music_Marker"));
         PlayerPrefs.SetString("Weather", "");
         PlayerPrefs.SetString("Music", "Off");
         Options_Scr options = OpenOptions();
