@@ -198,6 +198,15 @@ public class PlayerJoystick_Script : MonoBehaviour {
 				
 			}
 			
+			// A stick whose touch is gone without ending on its handle lets go, so its stored index
+			// is never read past the touch count.
+			if(move_TouchPos >= Input.touchCount) {
+				ResetMoving();
+			}
+			if(rot_TouchPos >= Input.touchCount) {
+				ResetRotating();
+			}
+			
 		}
 		
 		// While the camera buttons are shown, the sticks are read but the player is neither moved

@@ -104,6 +104,15 @@ public class LevelPlayTests : HostTest
         Frames();
         Assert.Equal(Mathf.Atan2(90f / 1920, 90f / 1080) * Mathf.Rad2Deg + 90, Player.transform.eulerAngles.y, 1e-2);
         Near(Player.transform.forward * 4.5f * 0.02f, Player.transform.position - from);
+
+        // a second finger on the aim stick goes without ending on its handle: that stick lets go
+        Input.touches = new[] { Input.touches[0], new Touch { position = new Vector2(1632, 216), phase = TouchPhase.Began } };
+        Frames();
+        PlayerJoystick_Script sticks = Get<PlayerJoystick_Script>("Player");
+        Assert.True(sticks.isMoving && sticks.isRotating);
+        Touch(288 + 90, 216 + 90, TouchPhase.Stationary);
+        Frames();
+        Assert.True(sticks.isMoving && !sticks.isRotating);
     }
 
     [Fact]
