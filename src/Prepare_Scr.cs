@@ -482,9 +482,31 @@ public class Prepare_Scr : MonoBehaviour
         FileStream fileSt = File.Create(Application.persistentDataPath + "/Garbage.prt");
 
         Tutorial_Manager tutManager = new Tutorial_Manager();
-        // This tutManager will contain the player's location and held weapon.
+        // This tutManager will contain all the player data read at the start, with what was bought.
+        tutManager.reward_Taken = RewardTaken;
         tutManager.loc = nowLevel;
         tutManager.nowHoldingWeapon = nowHoldWeap;
+        tutManager.ply_has_Handgun = has_Handgun;
+        tutManager.ply_has_Magnum = has_Magnum;
+        tutManager.ply_has_Shotgun = has_Shotgun;
+        tutManager.ply_has_Crossbow = has_Crossbow;
+        tutManager.ply_has_Knife = has_Knife;
+        tutManager.ply_has_Machete = has_Machete;
+        tutManager.ply_has_Katana = has_Katana;
+        tutManager.ply_has_Axe = has_Axe;
+
+        tutManager.ply_Handgun_Ammos = now_Handgun_Amount;
+        tutManager.ply_Magnum_Ammos = now_Magnum_Amount;
+        tutManager.ply_Shotgun_Ammos = now_Shotgun_Amount;
+        tutManager.ply_Crossbow_Ammos = now_Crossbow_Amount;
+        tutManager.ply_Knife_Ammos = now_Knife_Amount;
+        tutManager.ply_Machete_Ammos = now_Machete_Amount;
+        tutManager.ply_Katana_Ammos = now_Katana_Amount;
+        tutManager.ply_Axe_Ammos = now_Axe_Amount;
+
+        tutManager.ply_Gold = PlayerGold;
+        tutManager.DropGoldAmount = DropGold;
+        tutManager.ply_Health = PlayerHealth;
 
         // Stores the player data into the file.
         btf.Serialize(fileSt, tutManager);

@@ -139,10 +139,12 @@ public class BetweenTests : BetweenTest
         prepare.IncreaseDecrease_Pressed("Decrease");
         Assert.Equal(("2", "GOLD\n30"), (TextOf("HG_Ammo_Txt"), TextOf("PlayerGold_Txt")));
 
+        prepare.IncreaseDecrease_Pressed("Increase");
         prepare.Goto_Loading_Scene();
         Frames();
         Assert.Equal("Loading_Scene", ActiveScene);
-        Assert.Equal((5, "Crossbow"), (ReadSave().loc, ReadSave().nowHoldingWeapon));
+        save = ReadSave();
+        Assert.Equal((5, "Crossbow", 29, 3, true, true), (save.loc, save.nowHoldingWeapon, save.ply_Gold, save.ply_Handgun_Ammos, save.ply_has_Handgun, save.ply_has_Crossbow));
     }
 
     [Fact]
