@@ -202,8 +202,10 @@ public class Debug_Btn_Scr : MonoBehaviour
 
 			BinaryFormatter bf = new BinaryFormatter ();
 			FileStream file = File.Open (Application.persistentDataPath + "/Garbage.prt", FileMode.Open);
-			Tutorial_Manager data = (Tutorial_Manager)bf.Deserialize (file);
-			file.Close ();
+			// The file is closed even when it can't be read.
+			Tutorial_Manager data;
+			try { data = (Tutorial_Manager)bf.Deserialize (file); }
+			finally { file.Close (); }
 
 			GameObject.Find ("Dev_Map_Txt").GetComponent<Text> ().text = "MAP : " + data.loc.ToString ();
 

@@ -61,8 +61,10 @@ public class IAPScene_Scr : MonoBehaviour {
         {
             BinaryFormatter bf = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + "/Garbage.prt", FileMode.Open);
-            Tutorial_Manager saveData = (Tutorial_Manager)bf.Deserialize(file);
-            file.Close();
+            // The file is closed even when it can't be read.
+            Tutorial_Manager saveData;
+            try { saveData = (Tutorial_Manager)bf.Deserialize(file); }
+            finally { file.Close(); }
             RewardTaken = saveData.reward_Taken;
             nowLevel = saveData.loc;
             nowHoldWeap = saveData.nowHoldingWeapon;

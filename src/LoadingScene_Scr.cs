@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using UnityEngine.Purchasing;
@@ -25,9 +26,14 @@ public class LoadingScene_Scr : MonoBehaviour
 			var bf_Sys = new BinaryFormatter();
 			var file_Sys = File.Open((Application.persistentDataPath + "/" + "Garbage" + ".prt"), FileMode.Open);
 
-			var data_Sys = (Tutorial_Manager)bf_Sys.Deserialize(file_Sys);
-			file_Sys.Close();
-			goToLevel = data_Sys.loc;
+			// A save that can't be read starts at level 1, as with none; the file is closed either way
+			try
+			{
+				var data_Sys = (Tutorial_Manager)bf_Sys.Deserialize(file_Sys);
+				goToLevel = data_Sys.loc;
+			}
+			catch( SerializationException ){ goToLevel = 1; }
+			finally{ file_Sys.Close(); }
 		}
 	}
 

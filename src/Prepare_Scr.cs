@@ -104,9 +104,11 @@ public class Prepare_Scr : MonoBehaviour
             // Opens the file where player data is stored.
             FileStream fileSt = File.Open(Application.persistentDataPath + "/Garbage.prt", FileMode.Open);
 
-            // tutManager will contain data loaded from file.
-            Tutorial_Manager tutManager = (Tutorial_Manager)btf.Deserialize(fileSt);
-            fileSt.Close();
+            // tutManager will contain data loaded from file. The file is closed even when it can't be
+            // read.
+            Tutorial_Manager tutManager;
+            try { tutManager = (Tutorial_Manager)btf.Deserialize(fileSt); }
+            finally { fileSt.Close(); }
 
             RewardTaken = tutManager.reward_Taken;
 

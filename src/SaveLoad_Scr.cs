@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 /// <summary>
@@ -57,8 +58,8 @@ public class SaveLoad_Scr : MonoBehaviour {
 
 	// Awake runs before every Start, so TradeScene_Scr finds the saved values in place.
 	void Awake () {
-		if (File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
-			Tutorial_Manager tutMan = ReadSaveFile ();
+		Tutorial_Manager tutMan = ReadSaveFile ();
+		if (tutMan != null) {
 			plyCoins = tutMan.ply_Gold;
 			plyHealth = tutMan.ply_Health;
 			Handgun_Ammo = tutMan.ply_Handgun_Ammos;
@@ -73,13 +74,21 @@ public class SaveLoad_Scr : MonoBehaviour {
 	void Start () {
 	}
 
+	// Null when there is no save file or it can't be read; the file is closed either way.
 	Tutorial_Manager ReadSaveFile ()
 	{
+		if (!File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
+			return null;
+		}
 		BinaryFormatter bf = new BinaryFormatter ();
 		FileStream file = File.Open (Application.persistentDataPath + "/Garbage.prt", FileMode.Open);
-		Tutorial_Manager tutMan = (Tutorial_Manager)bf.Deserialize (file);
-		file.Close ();
-		return tutMan;
+		try {
+			return (Tutorial_Manager)bf.Deserialize (file);
+		} catch (SerializationException) {
+			return null;
+		} finally {
+			file.Close ();
+		}
 	}
 
 	void WriteSaveFile (Tutorial_Manager tutMan)
@@ -102,9 +111,7 @@ public class SaveLoad_Scr : MonoBehaviour {
 		
 		// The trade screen has no LevelManager: the traded values go into the file, the rest is kept.
 		if (Level == null) {
-			if (File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
-				tutMan = ReadSaveFile ();
-			}
+			tutMan = ReadSaveFile () ?? tutMan;
 			tutMan.ply_Gold = plyCoins;
 			tutMan.ply_Health = plyHealth;
 			tutMan.ply_Handgun_Ammos = Handgun_Ammo;
@@ -142,10 +149,13 @@ public class SaveLoad_Scr : MonoBehaviour {
 
 	public void Load()
 	{
-		// With no save file, nothing changes.
+		// With no save file, or one that can't be read, nothing changes.
 		if (File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
 
 			Tutorial_Manager tutMan = ReadSaveFile ();
+			if (tutMan == null) {
+				return;
+			}
 			
 			
 			GameObject Player = GameObject.Find ("Player");

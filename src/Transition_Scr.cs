@@ -104,8 +104,10 @@ public class Transition_Scr : MonoBehaviour
             BinaryFormatter bf = new BinaryFormatter();
             FileStream file = File.Open(Application.persistentDataPath + "/Garbage.prt", FileMode.Open);
 
-            Tutorial_Manager loadData = (Tutorial_Manager)bf.Deserialize(file);
-            file.Close();
+            // The file is closed even when it can't be read.
+            Tutorial_Manager loadData;
+            try { loadData = (Tutorial_Manager)bf.Deserialize(file); }
+            finally { file.Close(); }
 
             PlayerGold = loadData.ply_Gold;
             DropGold = loadData.DropGoldAmount;

@@ -21,6 +21,9 @@ public class BetweenTests : BetweenTest
     {
         Open("Loading_Scene");
         Assert.Equal(("AWAKENING", "Level 1/72"), (TextOf("LevelTitle_Txt"), TextOf("Level_Txt")));
+        File.WriteAllText(dataPath + "/Garbage.prt", "not a save"); // level 1 too, and the file is let go
+        Open("Loading_Scene");
+        Assert.Equal("Level 1/72", TextOf("Level_Txt"));
         WriteSave(Saved(72, 0));
         Open("Loading_Scene");
         Assert.Equal(("SANCTUARY", "Level 72/72"), (TextOf("LevelTitle_Txt"), TextOf("Level_Txt")));

@@ -74,6 +74,15 @@ public class LevelPlayTests : HostTest
     }
 
     [Fact]
+    public void Level_starts_as_without_a_save_when_the_save_cannot_be_read()
+    {
+        File.WriteAllText(dataPath + "/Garbage.prt", "not a save");
+        Level();
+        Assert.Equal((1, 5), (Get<Manager_Scr>("LevelManager").playerIsAt, Weapons.Magnum_Ammo));
+        Near(new Vector3(960, 540, 0), GameObject.Find("Start_Btn").transform.position);
+    }
+
+    [Fact]
     public void P2_start_button_plays_its_sound_starts_zombies_shows_sticks_and_goes()
     {
         Level();
