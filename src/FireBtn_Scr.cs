@@ -848,14 +848,15 @@ public class FireBtn_Scr : MonoBehaviour
     }
 
     /// <summary>
-    /// Fires the held weapon and always returns to "Ready" at the end, whatever weapon is held.
+    /// Fires the held weapon when it has ammo, and always returns to "Ready" at the end, whatever
+    /// weapon is held.
     /// </summary>
     public void Rotate_Fire_Released()
     {
         fireState = "Fire";
         audioWeap_Scr.PlayWeaponSound(holdingWeap);
 
-        if (holdingWeap == "Magnum")
+        if (holdingWeap == "Magnum" && weaponManager.Magnum_Ammo > 0)
         {
             //Call the RayTemp Hit
             Get_GunHit();
@@ -864,7 +865,7 @@ public class FireBtn_Scr : MonoBehaviour
             //Spend one Ammo
             weaponManager.Magnum_Ammo--;
         }
-        else if (holdingWeap == "Shotgun")
+        else if (holdingWeap == "Shotgun" && weaponManager.Shotgun_Ammo > 0)
         {
             //Call the RayTemp Hit
             Get_GunHit();
@@ -872,7 +873,7 @@ public class FireBtn_Scr : MonoBehaviour
             weaponManager.Shotgun_Ammo--;
             CreateGunSmoke(GameObject.Find("Shotgun_"), "s");
         }
-        else if (holdingWeap == "Crossbow")
+        else if (holdingWeap == "Crossbow" && weaponManager.Crossbow_Ammo > 0)
         {
             //GetPrefab Arrow
             GameObject crossArrow = GameObject.Find("CrossArrow");

@@ -392,6 +392,21 @@ public class LevelPlayTests : HostTest
         Fire.Rotate_Fire_Pressed();
         Assert.Equal("Ready", Fire.fireState);
         Assert.Contains(TextOf("PlayerInfo_Txt"), new[] { "Out of Ammos!!!.", "I need more ammos!.", "No more Ammos!!!." });
+
+        // an aim whose finger left off the stick fires no empty weapon taken after it
+        Play();
+        Weapons.Magnum_Ammo = 1;
+        Touch(1632, 216);
+        Frames(2);
+        Input.touches = new Touch[0];
+        Frames();
+        Hold(i => i.Crossbow_Btn_Pressed());
+        Touch(1632, 216);
+        Frames(2);
+        Touch(1632, 216, TouchPhase.Ended);
+        Frames();
+        Assert.Equal((0, "Ready"), (Weapons.Crossbow_Ammo, Fire.fireState));
+        Assert.Null(GameObject.Find("CloneArrow"));
     }
 
     [Fact]
