@@ -436,8 +436,8 @@ public class Debug_Btn_Scr : MonoBehaviour
 		if (PlayerPrefs.HasKey ("TransvGot"))
 			PlayerPrefs.DeleteKey ("TransvGot");
 		
-		if (!PlayerPrefs.HasKey ("SkipVid"))
-			PlayerPrefs.DeleteKey ("TransvGot");
+		if (PlayerPrefs.HasKey ("SkipVid"))
+			PlayerPrefs.DeleteKey ("SkipVid");
 
 		mapLevel = 1;
 		GameObject.Find ("Dev_Map_Txt").GetComponent<Text> ().text = "MAP : " + mapLevel;

@@ -818,23 +818,23 @@ public class FireBtn_Scr : MonoBehaviour
                 rayLineRenderer.SetPosition(1, new Vector3(0, 0, 000));
 
                 //Shotgun Line Renderers
-                rayLineRenderer.startWidth = 0.06f;
-                rayLineRenderer.endWidth = 0.06f;
+                Shotgun1_rayLineRenderer.startWidth = 0.06f;
+                Shotgun1_rayLineRenderer.endWidth = 0.06f;
                 Shotgun1_rayLineRenderer.SetPosition(1, new Vector3(0, 0, 000));
-                rayLineRenderer.startWidth = 0.06f;
-                rayLineRenderer.endWidth = 0.06f;
+                Shotgun2_rayLineRenderer.startWidth = 0.06f;
+                Shotgun2_rayLineRenderer.endWidth = 0.06f;
                 Shotgun2_rayLineRenderer.SetPosition(1, new Vector3(0, 0, 000));
-                rayLineRenderer.startWidth = 0.06f;
-                rayLineRenderer.endWidth = 0.06f;
+                Shotgun3_rayLineRenderer.startWidth = 0.06f;
+                Shotgun3_rayLineRenderer.endWidth = 0.06f;
                 Shotgun3_rayLineRenderer.SetPosition(1, new Vector3(0, 0, 000));
-                rayLineRenderer.startWidth = 0.06f;
-                rayLineRenderer.endWidth = 0.06f;
+                Shotgun4_rayLineRenderer.startWidth = 0.06f;
+                Shotgun4_rayLineRenderer.endWidth = 0.06f;
                 Shotgun4_rayLineRenderer.SetPosition(1, new Vector3(0, 0, 000));
-                rayLineRenderer.startWidth = 0.06f;
-                rayLineRenderer.endWidth = 0.06f;
+                Shotgun5_rayLineRenderer.startWidth = 0.06f;
+                Shotgun5_rayLineRenderer.endWidth = 0.06f;
                 Shotgun5_rayLineRenderer.SetPosition(1, new Vector3(0, 0, 000));
-                rayLineRenderer.startWidth = 0.06f;
-                rayLineRenderer.endWidth = 0.06f;
+                Shotgun6_rayLineRenderer.startWidth = 0.06f;
+                Shotgun6_rayLineRenderer.endWidth = 0.06f;
                 Shotgun6_rayLineRenderer.SetPosition(1, new Vector3(0, 0, 000));
 
                 //Activate Shotgun Ray & HandgunRay

@@ -353,8 +353,10 @@ public class PlayerAnim_Scr : MonoBehaviour {
 		}
 
 
-		// Runs after the sound, whichever weapon it was.
-		ResetAnimation (weap);
+		// Runs after the sound, whichever weapon it was, unless another weapon is held by now.
+		if (weap == player.GetComponent<FireBtn_Scr> ().holdingWeap) {
+			ResetAnimation (weap);
+		}
 
 
 	}

@@ -57,6 +57,9 @@ public class PlayerCollision_Scr : MonoBehaviour {
 		
 		if(other.tag == "AmmoDepo") {
 			
+			// Off before Destroy, as with the bolts above, so a second trigger in this frame grants no
+			// more ammo.
+			other.GetComponent<Collider>().enabled = false;
 			Destroy(other.gameObject);
 			
 			// Random.Range with ints excludes the upper bound, so this gives 5 to 9 magnum rounds

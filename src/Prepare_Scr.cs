@@ -317,7 +317,7 @@ public class Prepare_Scr : MonoBehaviour
                         now_Crossbow_Amount += 1;
                         PlayerGold -= CrossbowAmmos_Price;
                         ShowAmount(PlayerGold, "CB_Ammo_Txt", now_Crossbow_Amount);
-                        transitionAudio_Scr.AudioTrans_Play("Ammo Sub Press");
+                        transitionAudio_Scr.AudioTrans_Play("Ammo Add Press");
                     }
                     break;
 

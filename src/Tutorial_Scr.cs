@@ -414,9 +414,8 @@ public class Tutorial_Scr : MonoBehaviour
 				// Offsets by 50 along x so the arrow sits beside the button instead of over it.
 				Vector3 _adjustInvPos = new Vector3(_invPos.transform.position.x + 50, _invPos.transform.position.y, 0);
 				tutorialArrow.transform.position = _adjustInvPos;
-				// Takes the raw quaternion components as if they were Euler angles; with an
-				// identity rotation this gives z = -180.
-				tutorialArrow.transform.rotation = Quaternion.Euler(_invPos.transform.rotation.x, _invPos.transform.rotation.y, _invPos.transform.rotation.z - 180);
+				// Turned half round from the button's own angles; with no rotation this gives z = -180.
+				tutorialArrow.transform.rotation = Quaternion.Euler(_invPos.transform.eulerAngles.x, _invPos.transform.eulerAngles.y, _invPos.transform.eulerAngles.z - 180);
 			}
 		}
 		else if (_pos == "Fire Button")
@@ -434,7 +433,7 @@ public class Tutorial_Scr : MonoBehaviour
 				// Offset by 50 along y to sit above the health display, pointing down with z - 90.
 				Vector3 _adjustHealthPos = new Vector3(_healthPos.transform.position.x, _healthPos.transform.position.y + 50, 0);
 				tutorialArrow.transform.position = _adjustHealthPos;
-				tutorialArrow.transform.rotation = Quaternion.Euler(_healthPos.transform.rotation.x, _healthPos.transform.rotation.y, _healthPos.transform.rotation.z - 90);
+				tutorialArrow.transform.rotation = Quaternion.Euler(_healthPos.transform.eulerAngles.x, _healthPos.transform.eulerAngles.y, _healthPos.transform.eulerAngles.z - 90);
 			}
 		}
 		else if (_pos == "Player Ammo")
@@ -444,7 +443,7 @@ public class Tutorial_Scr : MonoBehaviour
 				GameObject _ammoPos = GameObject.Find("PlayerAmmo");
 				Vector3 _adjustAmmoPos = new Vector3(_ammoPos.transform.position.x, _ammoPos.transform.position.y + 50, 0);
 				tutorialArrow.transform.position = _adjustAmmoPos;
-				tutorialArrow.transform.rotation = Quaternion.Euler(_ammoPos.transform.rotation.x, _ammoPos.transform.rotation.y, _ammoPos.transform.rotation.z - 90);
+				tutorialArrow.transform.rotation = Quaternion.Euler(_ammoPos.transform.eulerAngles.x, _ammoPos.transform.eulerAngles.y, _ammoPos.transform.eulerAngles.z - 90);
 			}
 		}
 		else if (_pos == "Player Loot")
@@ -454,7 +453,7 @@ public class Tutorial_Scr : MonoBehaviour
 				GameObject _lootPos = GameObject.Find("Loot_Status");
 				Vector3 _adjustLootPos = new Vector3(_lootPos.transform.position.x + 50, _lootPos.transform.position.y, 0);
 				tutorialArrow.transform.position = _adjustLootPos;
-				tutorialArrow.transform.rotation = Quaternion.Euler(_lootPos.transform.rotation.x, _lootPos.transform.rotation.y, _lootPos.transform.rotation.z - 180);
+				tutorialArrow.transform.rotation = Quaternion.Euler(_lootPos.transform.eulerAngles.x, _lootPos.transform.eulerAngles.y, _lootPos.transform.eulerAngles.z - 180);
 			}
 		}
 	}
