@@ -150,13 +150,9 @@ public class SaveLoad_Scr : MonoBehaviour {
 	public void Load()
 	{
 		// With no save file, or one that can't be read, nothing changes.
-		if (File.Exists (Application.persistentDataPath + "/Garbage.prt")) {
+		Tutorial_Manager tutMan = ReadSaveFile ();
+		if (tutMan != null) {
 
-			Tutorial_Manager tutMan = ReadSaveFile ();
-			if (tutMan == null) {
-				return;
-			}
-			
 			
 			GameObject Player = GameObject.Find ("Player");
 			
