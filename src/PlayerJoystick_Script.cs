@@ -308,10 +308,10 @@ public class PlayerJoystick_Script : MonoBehaviour {
 	void MovePlayerAction(bool isMov, bool isRot, int move_i) {
 		
 		Vector2 actualTouchPos = moveHandle.transform.position - moveFrame.transform.position;
-		// Despite its name, this value is an angle. Atan2(x, y) measures from the up direction,
+		// The angle from Atan2(x, y) is measured from the up direction,
 		// clockwise. For example, a handle offset of (1, 1) gives pi/4, which is 45 degrees, and
 		// the camera yaw is added so the stick is relative to the view.
-		float distance = Mathf.Atan2(actualTouchPos.x, actualTouchPos.y);
+		float angle = Mathf.Atan2(actualTouchPos.x, actualTouchPos.y);
 		
 		/* Get TouchPos relative to moveHandle, and then store it for later use */
 		if(Input.touches.Length > 0) {
@@ -322,7 +322,7 @@ public class PlayerJoystick_Script : MonoBehaviour {
 		
 		GameObject cam = GameObject.Find("MainCamera");
 		Vector3 camAngles = cam.transform.eulerAngles;
-		Quaternion playerNewRot = Quaternion.Euler(0, distance * (180 / Mathf.PI) + (camAngles.y), 0);
+		Quaternion playerNewRot = Quaternion.Euler(0, angle * (180 / Mathf.PI) + (camAngles.y), 0);
 
 		/* For "Touch" type movement: "Making player move. Speed is set at the start, with the "playerMoveSpeed" value." */
 		/* Only do this if rotating isn't also happening */
@@ -342,7 +342,7 @@ public class PlayerJoystick_Script : MonoBehaviour {
 		// The angle is taken from the handle position of the previous frame, before the handle is
 		// moved to the current touch, so the facing lags one frame behind.
 		Vector2 actualTouchPos = rotateHandle.transform.position - rotateFrame.transform.position;
-		float distance = Mathf.Atan2(actualTouchPos.x, actualTouchPos.y);
+		float angle = Mathf.Atan2(actualTouchPos.x, actualTouchPos.y);
 		
 		/* Get TouchPos relative to rotateHandle, and then store it for later use */
 		if(isRot) {
@@ -353,7 +353,7 @@ public class PlayerJoystick_Script : MonoBehaviour {
 
 		GameObject cam = GameObject.Find("MainCamera");
 		Vector3 camAngles = cam.transform.eulerAngles;
-		Quaternion playerNewRot = Quaternion.Euler(0, distance * (180 / Mathf.PI) + (camAngles.y), 0);
+		Quaternion playerNewRot = Quaternion.Euler(0, angle * (180 / Mathf.PI) + (camAngles.y), 0);
 		
 		/* For "Touch" type rotation: "Rotating the player object" */
 		transform.rotation = playerNewRot;

@@ -157,9 +157,9 @@ public class PlayerManager : MonoBehaviour {
 				Entrance_Clone.GetComponent<MeshRenderer> ().enabled = false;
 				
 				// HIDDEN POSITION
-				Vector3 Ground_Clone = GameObject.FindWithTag ("Ground").transform.position;
-				Vector3 Entrance_Hide = Entrance_Clone.transform.position;
-				Vector3 Entrance_Hidden = new Vector3 (Entrance_Hide.x, Ground_Clone.y + 0.15f, Entrance_Hide.z);
+				Vector3 Ground_Pos = GameObject.FindWithTag ("Ground").transform.position;
+				Vector3 Entrance_Pos = Entrance_Clone.transform.position;
+				Vector3 Entrance_Hidden = new Vector3 (Entrance_Pos.x, Ground_Pos.y + 0.15f, Entrance_Pos.z);
 				Entrance_Clone.transform.position = Entrance_Hidden;
 			}
 		}
@@ -277,12 +277,12 @@ public class PlayerManager : MonoBehaviour {
 		
 		
 		if (GameObject.Find ("lootSunClone") != null) {
-			GameObject[] List = GameObject.FindGameObjectsWithTag ("Loot_Sun");
-			for(int i = 0 ; i < List.Length; i++){
-				if(List[i].name == "lootSunClone")
-					Destroy (List[i]);
+			GameObject[] List_LS = GameObject.FindGameObjectsWithTag ("Loot_Sun");
+			for(int i = 0 ; i < List_LS.Length; i++){
+				if(List_LS[i].name == "lootSunClone")
+					Destroy (List_LS[i]);
 			}
-			man.Array_CleanUp (List);
+			man.Array_CleanUp (List_LS);
 		}
 		
 	}
@@ -321,17 +321,17 @@ public class PlayerManager : MonoBehaviour {
 
 		if (GameObject.Find ("HealthRed") != null) {
 			
-			GameObject HealthRed_Clone = GameObject.Find ("HealthRed");
-			GameObject HealthRed = Instantiate(HealthRed_Clone);
+			GameObject _healthRed = GameObject.Find ("HealthRed");
+			GameObject HealthRed_Clone = Instantiate(_healthRed);
 
-			HealthRed.transform.SetParent (GameObject.Find ("Canvas").transform, false);
-			HealthRed.transform.position = HealthRed_Clone.transform.position;
-			HealthRed.transform.rotation = HealthRed_Clone.transform.rotation;
-			HealthRed.GetComponent<Image>().enabled = true;
-			HealthRed.name = "healthRedClone";
+			HealthRed_Clone.transform.SetParent (GameObject.Find ("Canvas").transform, false);
+			HealthRed_Clone.transform.position = _healthRed.transform.position;
+			HealthRed_Clone.transform.rotation = _healthRed.transform.rotation;
+			HealthRed_Clone.GetComponent<Image>().enabled = true;
+			HealthRed_Clone.name = "healthRedClone";
 			
 			// ACTIVATE FADEOUT
-			StartCoroutine(HealthFade(HealthRed));
+			StartCoroutine(HealthFade(HealthRed_Clone));
 		}
 	}
 	

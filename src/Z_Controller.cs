@@ -170,24 +170,24 @@ public class Z_Controller : MonoBehaviour {
 				// Distance between Player and Zombie Prefab
 				float playerZomb_Dist = Vector3.Distance (z.transform.position, player.transform.position);
 
-				NavMeshAgent destination = z.GetComponent<NavMeshAgent> ();
+				NavMeshAgent agent = z.GetComponent<NavMeshAgent> ();
 
-				if (destination.enabled) {
+				if (agent.enabled) {
 					
-					destination.destination = zomb_Dest.transform.position;
+					agent.destination = zomb_Dest.transform.position;
 
 					if (fireBtn_Scr.fireState != "Aim") {
 						// ZombSpd is parallel to z_CloneZomb: a zombie's speed sits at that
 						// zombie's own index in z_CloneZomb.
-						destination.speed = ZombSpd [System.Array.IndexOf (z_CloneZomb, z)];
+						agent.speed = ZombSpd [System.Array.IndexOf (z_CloneZomb, z)];
 					} else if (fireBtn_Scr.fireState == "Aim") {
 						if (fireBtn_Scr.holdingWeap == "Crossbow" || fireBtn_Scr.holdingWeap == "Magnum") {
 							// Aiming slows zombies. With a speed of 4.0 they move at 1.0 while a
 							// crossbow or magnum is aimed, and at about 1.33 with any other
 							// weapon.
-							destination.speed = ZombSpd [System.Array.IndexOf (z_CloneZomb, z)] / 4;
+							agent.speed = ZombSpd [System.Array.IndexOf (z_CloneZomb, z)] / 4;
 						} else {
-							destination.speed = ZombSpd [System.Array.IndexOf (z_CloneZomb, z)] / 3;
+							agent.speed = ZombSpd [System.Array.IndexOf (z_CloneZomb, z)] / 3;
 						}
 					}
 
