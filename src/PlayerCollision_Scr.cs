@@ -64,13 +64,13 @@ public class PlayerCollision_Scr : MonoBehaviour {
 			
 			// Random.Range with ints excludes the upper bound, so this gives 5 to 9 magnum rounds
 			// and the next line gives 1 to 4 shotgun shells.
-			int ammo1 = Random.Range(5, 10);
-			int ammo2 = Random.Range(1, 5);
-			int ammo3 = 5;
+			int magnumAmmo = Random.Range(5, 10);
+			int shotgunAmmo = Random.Range(1, 5);
+			int crossbowAmmo = 5;
 			
-			weaponManager.Magnum_Ammo += ammo1;
-			weaponManager.Shotgun_Ammo += ammo2;
-			weaponManager.Crossbow_Ammo += ammo3;
+			weaponManager.Magnum_Ammo += magnumAmmo;
+			weaponManager.Shotgun_Ammo += shotgunAmmo;
+			weaponManager.Crossbow_Ammo += crossbowAmmo;
 			
 			playerManager.Organize_PlayerStatus();
 			
@@ -84,20 +84,20 @@ public class PlayerCollision_Scr : MonoBehaviour {
 			
 			// A roof may be a single mesh or a parent of mesh pieces, so the roof itself and each
 			// direct child are hidden. Every child is assumed to carry a MeshRenderer.
-			int num = other.transform.childCount;
+			int childCount = other.transform.childCount;
 			
-			if(num > 0) {
+			if(childCount > 0) {
 				
 				if(other.GetComponent<MeshRenderer>() != null) {
 					other.GetComponent<MeshRenderer>().enabled = false;
 				}
 				
-				for(int i=0; i<num; i++) {
+				for(int i=0; i<childCount; i++) {
 					other.transform.GetChild(i).gameObject.transform.GetComponent<MeshRenderer>().enabled = false;
 				}
 				
 			}
-			else if(num == 0) {
+			else if(childCount == 0) {
 				if(other.GetComponent<MeshRenderer>() != null) {
 					other.GetComponent<MeshRenderer>().enabled = false;
 				}
@@ -177,20 +177,20 @@ public class PlayerCollision_Scr : MonoBehaviour {
 		
 		if(other.tag == "Roof") {
 			
-			int num = other.transform.childCount;
+			int childCount = other.transform.childCount;
 			
 			if(other.GetComponent<MeshRenderer>() != null) {
 				other.GetComponent<MeshRenderer>().enabled = true;
 			}
 			
-			if(num > 0) {
+			if(childCount > 0) {
 				
-				for(int i=0; i<num; i++) {
+				for(int i=0; i<childCount; i++) {
 					other.transform.GetChild(i).gameObject.transform.GetComponent<MeshRenderer>().enabled = true;
 				}
 				
 			}
-			else if(num == 0) {
+			else if(childCount == 0) {
 				if(other.GetComponent<MeshRenderer>() != null) {
 					other.GetComponent<MeshRenderer>().enabled = true;
 				}

@@ -374,10 +374,10 @@ public class Tutorial_Scr : MonoBehaviour
 		GameObject.Find("Tutorial_Speak_Txt").GetComponent<Text>().text = _details;
 		ShowPage(_page);
 	}
-	void ShowPage(int _page_)
+	void ShowPage(int _page)
 	{
 		// Shows "page/max", e.g. "12/46".
-		GameObject.Find("Tutorial_Page_Txt").GetComponent<Text>().text = _page_.ToString() + "/" + maxTutPage.ToString();
+		GameObject.Find("Tutorial_Page_Txt").GetComponent<Text>().text = _page.ToString() + "/" + maxTutPage.ToString();
 	}
 
 
