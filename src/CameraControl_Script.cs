@@ -251,9 +251,6 @@ public class CameraControl_Script : MonoBehaviour
 			// Remove status effects if any
 			playerManager.Remove_StatusEffects ();
 			
-			// PlayerLocation
-			int PlayerTileLocation = GameObject.Find ("LevelManager").GetComponent<Manager_Scr>().playerIsAt;
-			
 			// Set Timescale to freeze
 			Time.timeScale = 0;
 			

@@ -36,9 +36,6 @@ public class Manual_Scr : MonoBehaviour
         chosenGObj = EventSystem.current.currentSelectedGameObject;
         chosenGObj_String = chosenGObj.name;
 
-        // This local hides the field cached in Start, so the field can only be reached through
-        // "this.".
-        Image sceneImages = GameObject.Find("SceneImages").GetComponent<Image>();
         Text Title_Txt = GameObject.Find("Title_Txt").GetComponent<Text>();
 
         // Button GameObject names must match these cases exactly. Any other name leaves the
@@ -48,52 +45,42 @@ public class Manual_Scr : MonoBehaviour
             case "OpenWorld":
                 sceneImages.sprite = openWorld_Sprt;
                 Title_Txt.text = "OPEN WORLD";
-                this.sceneImages.sprite = openWorld_Sprt;
                 break;
             case "Survival":
                 sceneImages.sprite = survival_Sprt;
                 Title_Txt.text = "SURVIVAL";
-                this.sceneImages.sprite = survival_Sprt;
                 break;
             case "Action":
                 sceneImages.sprite = action_Sprt;
                 Title_Txt.text = "ACTION";
-                this.sceneImages.sprite = action_Sprt;
                 break;
             case "Zombies":
                 sceneImages.sprite = zombies_Sprt;
                 Title_Txt.text = "ZOMBIES";
-                this.sceneImages.sprite = zombies_Sprt;
                 break;
             case "HealthHunger":
                 sceneImages.sprite = health_hunger_Sprt;
                 Title_Txt.text = "HEALTH & HUNGER";
-                this.sceneImages.sprite = health_hunger_Sprt;
                 break;
             case "FireArms":
                 sceneImages.sprite = firearms_Sprt;
                 Title_Txt.text = "FIREARMS";
-                this.sceneImages.sprite = firearms_Sprt;
                 break;
             case "Blades":
                 sceneImages.sprite = blades_Sprt;
                 Title_Txt.text = "BLADES";
-                this.sceneImages.sprite = blades_Sprt;
                 break;
             case "Interface":
                 sceneImages.sprite = interface_Sprt;
                 Title_Txt.text = "INTERFACE";
-                this.sceneImages.sprite = interface_Sprt;
                 break;
             case "Saving":
                 sceneImages.sprite = saving_Sprt;
                 Title_Txt.text = "SAVING";
-                this.sceneImages.sprite = saving_Sprt;
                 break;
             case "Loots":
                 sceneImages.sprite = loots_Sprt;
                 Title_Txt.text = "LOOTS";
-                this.sceneImages.sprite = loots_Sprt;
                 break;
         }
 

@@ -127,7 +127,6 @@ public class SaveLoad_Scr : MonoBehaviour {
 		Manager_Scr ms = Level.GetComponent<Manager_Scr>();
 		PlayerManager pm = Level.GetComponent<PlayerManager>();
 		WeaponManager wm = Level.GetComponent<WeaponManager>();
-		ItemsManager im = Level.GetComponent<ItemsManager>();
 		
 		tutMan.reward_Taken = pm.rewardTaken;
 		
@@ -154,16 +153,10 @@ public class SaveLoad_Scr : MonoBehaviour {
 		if (tutMan != null) {
 
 			
-			GameObject Player = GameObject.Find ("Player");
-			
 			GameObject Level = GameObject.Find ("LevelManager");
 			
 			Manager_Scr ms = Level.GetComponent<Manager_Scr>();
-			PlayerManager pm = Level.GetComponent<PlayerManager>();
 			WeaponManager wm = Level.GetComponent<WeaponManager>();
-			ItemsManager im = Level.GetComponent<ItemsManager>();
-			
-			FireBtn_Scr fbs = Player.GetComponent<FireBtn_Scr>();
 			
 			// Only location and the three ammo counts are applied from the save.
 			ms.playerIsAt = tutMan.loc;
