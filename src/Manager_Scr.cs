@@ -77,7 +77,7 @@ public class Manager_Scr : MonoBehaviour
 		
 		foreach (GameObject anc in anchor)
 		{
-			GameObject itemClone = (GameObject)Instantiate (itemToClone, anc.transform.position, 
+			GameObject itemClone = Instantiate (itemToClone, anc.transform.position, 
 				anc.transform.rotation);
 			
 			// The clones are tagged UnknownItem so Show_UnknownItem_Btn counts them; each anchor

@@ -39,7 +39,7 @@ public class Melee_Scr : MonoBehaviour
 	{
 		// Make duplicate & move it to the zomb and parent it on the Zombie. It will be
 		// destroyed when the zomb leaves the collidable box
-		GameObject objTarget = (GameObject)Instantiate (GameObject.Find ("MeleeTarget"));
+		GameObject objTarget = Instantiate (GameObject.Find ("MeleeTarget"));
 		
 		// Rename clone
 		objTarget.name = "meleeTarget_Clone";

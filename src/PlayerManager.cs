@@ -223,7 +223,7 @@ public class PlayerManager : MonoBehaviour {
 			
 			Create_HealthDeduct ();
 			
-			GameObject Hit_Screen = Instantiate(GameObject.Find ("PainScreen")) as GameObject;
+			GameObject Hit_Screen = Instantiate(GameObject.Find ("PainScreen"));
 			Hit_Screen.transform.SetParent(GameObject.Find("Canvas").transform, false);
 			Hit_Screen.transform.position = new Vector3 (Screen.width/2, Screen.height/2, 0);
 			// Lifetime is 30 frames' worth of this frame's deltaTime, scaled back by the time
