@@ -1,4 +1,4 @@
-// Jobs L1, V1, T1, R1, I1 and D1 (JOBS.md) from the scene that loads, and the rules they rest on:
+// Loading, video, transition, prepare, IAP and trade from the scene that loads, and their rules:
 // the reward bands, Prepare's prices and gold checks, the ad count and the trade's stock limits.
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;

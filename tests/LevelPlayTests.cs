@@ -1,4 +1,4 @@
-// Level play (P1-P8) in a map scene built by LevelScene, and the rules these jobs rest on: door
+// Level play in a map scene built by LevelScene, and the rules it rests on: door
 // damage, ammo and health at zero, the exits from levels 1 and 72, and the exit save that the
 // loading screen reads back.
 using System;

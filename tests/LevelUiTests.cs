@@ -1,5 +1,5 @@
-// Level play jobs P9-P17 (inventory, camera, pause menu, tutorial, weather, scenery, melee marker,
-// player messages, aspect scale) on the map scene of LevelScene, with each job's extra objects.
+// Level interface (inventory, camera, pause menu, tutorial, weather, scenery, melee marker,
+// player messages, aspect scale) on the map scene of LevelScene, with what each adds.
 using System;
 using System.IO;
 using UnityEngine;
