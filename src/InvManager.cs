@@ -272,8 +272,8 @@ public class InvManager : MonoBehaviour
 	/// Show_SelectedItem.
 	/// </summary>
 	/// <param name="btn">Clicked Button</param>
-	/// <param name="_message">GunType</param>
-	private void Show_SelectedItem (Transform btn, string _message)
+	/// <param name="_weap">GunType</param>
+	private void Show_SelectedItem (Transform btn, string _weap)
 	{
 		audioEffects_Scr.PlayEffect ("PickUp");
 		
@@ -282,9 +282,9 @@ public class InvManager : MonoBehaviour
 		
 		// FireBtn_Scr reads this string, so the names passed in must match what it and
 		// ChangeAnimation expect.
-		fireBtn_Scr.holdingWeap = _message;
+		fireBtn_Scr.holdingWeap = _weap;
 		
-		playerAnim_Scr.ChangeAnimation (_message, 1);
+		playerAnim_Scr.ChangeAnimation (_weap, 1);
 		
 		return;
 		
